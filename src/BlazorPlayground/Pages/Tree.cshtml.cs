@@ -170,3 +170,28 @@ namespace BlazorPlayground.Pages
 		}
 	}
 }
+
+namespace __Blazor.BlazorPlayground.Pages.Tree
+{
+	internal static class TypeInference
+	{
+		public static void CreateCascadingValue_0<T>(RenderTreeBuilder builder, int seq, int __seq0, T __arg0, int __seq1, Microsoft.AspNetCore.Blazor.RenderFragment __arg1)
+		{
+			builder.OpenComponent<Microsoft.AspNetCore.Blazor.Components.CascadingValue<T>>(seq);
+			builder.AddAttribute(__seq0, "Value", __arg0);
+			builder.AddAttribute(__seq1, "ChildContent", __arg1);
+			builder.CloseComponent();
+		}
+
+		public static void CreateTreeView_1<TNode>(RenderTreeBuilder builder, int seq, int __seq0, IEnumerable<TNode> __arg0, int __seq1, Microsoft.AspNetCore.Blazor.RenderFragment<TNode> __arg1, int __seq2, Microsoft.AspNetCore.Blazor.RenderFragment<TNode> __arg2, int __seq3, Microsoft.AspNetCore.Blazor.RenderFragment<TNode> __arg3, int __seq4, Microsoft.AspNetCore.Blazor.RenderFragment<TNode> __arg4) where TNode : INodeItem<TNode>
+		{
+			builder.OpenComponent<TreeView<TNode>>(seq);
+			builder.AddAttribute(__seq0, "Items", __arg0);
+			builder.AddAttribute(__seq1, "ClosedTemplate", __arg1);
+			builder.AddAttribute(__seq2, "ClosedSelectedTemplate", __arg2);
+			builder.AddAttribute(__seq3, "OpenTemplate", __arg3);
+			builder.AddAttribute(__seq4, "OpenSelectedTemplate", __arg4);
+			builder.CloseComponent();
+		}
+	}
+}

@@ -1,0 +1,8 @@
+namespace BlazorTree
+{
+	public enum NodeState
+	{
+		CLOSED,
+		OPEN
+	}
+}

@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+
+namespace BlazorTree
+{
+	public class TreeSelection<T>
+	{
+		readonly List<T> selected = new List<T>();
+
+		// Toggles the item; an exclusive selection leaves it the only one selected.
+		public void Select(T item, bool exclusive)
+		{
+			if (selected.Remove(item))
+			{
+				return;
+			}
+			if (exclusive)
+			{
+				selected.Clear();
+			}
+			selected.Add(item);
+		}
+
+		public IEnumerable<T> GetSelected() => selected;
+	}
+}
