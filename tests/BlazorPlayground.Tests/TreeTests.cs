@@ -34,6 +34,7 @@ namespace BlazorPlayground.Tests
 				html = host.Navigate("/treeview", Names(html, "plus")[0]);
 			}
 			Assert.Equal(friends, Names(html, "minus").Length);
+			Assert.Equal(Count(html, 2), Regex.Matches(html, "Click to un-like").Count);
 
 			html = host.Navigate("/treeview", Names(html, "minus").Last());
 

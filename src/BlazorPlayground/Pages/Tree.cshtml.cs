@@ -162,7 +162,7 @@ namespace BlazorPlayground.Pages
 				AddDependents(kid);
 			}
 
-			if (count.Next(3) == 1)
+			if (person.Depth > 0 && count.Next(3) == 1)
 			{
 				// Just select about every third person.
 				TreeSelection.Select(person, false);
