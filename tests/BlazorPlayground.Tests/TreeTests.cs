@@ -12,14 +12,16 @@ namespace BlazorPlayground.Tests
 
 		static int[] Names(string html, string icon) => Regex.Matches(html, $"class=\"oi oi-{icon}\" onclick=\"location='\\?click=(\\d+)'\"> [^<]+ \\(\\d+\\) <").Select(m => int.Parse(m.Groups[1].Value)).ToArray();
 
-		static int Count(string html, int group) => int.Parse(Regex.Match(html, @"^<h2>You have (\d+) friends but you only like (\d+) of them\.</h2>").Groups[group].Value);
+		const string Header = @"^<h2>You have (\d+) friends but you only like (\d+) of them\.</h2>";
+
+		static int Count(string html, int group) => int.Parse(Regex.Match(html, Header).Groups[group].Value);
 
 		[Fact]
 		public void OpeningThePageShowsTheHeaderAndTheTopLevelFriendsClosed()
 		{
 			var html = host.Navigate("/treeview");
 
-			Assert.Matches(@"^<h2>You have \d+ friends but you only like \d+ of them\.</h2>", html);
+			Assert.Matches(Header, html);
 			Assert.InRange(Names(html, "plus").Length, 1, 2);
 			Assert.Empty(Names(html, "minus"));
 		}
