@@ -6,10 +6,10 @@ namespace BlazorTree
 	{
 		readonly List<T> selected = new List<T>();
 
-		// Toggles the item; an exclusive selection leaves it the only one selected.
+		// Toggles the item; an exclusive selection leaves it the only one selected, and drops it only if it already was.
 		public void Select(T item, bool exclusive)
 		{
-			if (selected.Remove(item))
+			if (selected.Remove(item) && (!exclusive || selected.Count == 0))
 			{
 				return;
 			}
