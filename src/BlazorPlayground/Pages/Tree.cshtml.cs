@@ -26,7 +26,7 @@ namespace BlazorPlayground.Pages
 
 		int Friends = 0;
 
-		System.Random count;
+		System.Random random;
 
 		protected override void BuildRenderTree(Microsoft.AspNetCore.Blazor.RenderTree.RenderTreeBuilder builder)
 		{
@@ -138,7 +138,7 @@ namespace BlazorPlayground.Pages
 		protected override void OnInit()
 		{
 			base.OnInit();
-			count = new System.Random();
+			random = new System.Random();
 			Person person = new Person { Depth = 0 };
 			TreeSelection = new TreeSelection<Person>();
 			AddDependents(person);
@@ -154,7 +154,7 @@ namespace BlazorPlayground.Pages
 		{
 			if (person.Depth > 2) return;
 			// Generate a random number of dependents for this person
-			person.Dependents = GenFu.GenFu.ListOf<Person>(count.Next(1, 3));
+			person.Dependents = GenFu.GenFu.ListOf<Person>(random.Next(1, 3));
 			Friends += person.Dependents.Count();
 			foreach (var kid in person.Dependents)
 			{
@@ -162,7 +162,7 @@ namespace BlazorPlayground.Pages
 				AddDependents(kid);
 			}
 
-			if (person.Depth > 0 && count.Next(3) == 1)
+			if (person.Depth > 0 && random.Next(3) == 1)
 			{
 				// Just select about every third person.
 				TreeSelection.Select(person, false);
