@@ -42,7 +42,7 @@ namespace BlazorPlayground.Pages
 			__Blazor.BlazorPlayground.Pages.Tree.TypeInference.CreateCascadingValue_0<BlazorTree.TreeSelection<BlazorPlayground.Pages.Tree.Person>>(builder, 7, 8, TreeSelection, 9, (Microsoft.AspNetCore.Blazor.RenderFragment)((RenderTreeBuilder builder2) =>
 			{
 				builder2.AddContent(10, "\n    ");
-				__Blazor.BlazorPlayground.Pages.Tree.TypeInference.CreateTreeView_1<BlazorPlayground.Pages.Tree.Person>(builder2, 11, 12, People, 13, (Microsoft.AspNetCore.Blazor.RenderFragment<Person>)((Person person) => (Microsoft.AspNetCore.Blazor.RenderFragment)delegate (Microsoft.AspNetCore.Blazor.RenderTree.RenderTreeBuilder builder3)
+				__Blazor.BlazorPlayground.Pages.Tree.TypeInference.CreateTreeView_1<BlazorPlayground.Pages.Tree.Person>(builder2, 11, 12, People, 13, (Microsoft.AspNetCore.Blazor.RenderFragment<Person>)((Person person) => delegate (Microsoft.AspNetCore.Blazor.RenderTree.RenderTreeBuilder builder3)
 				{
 					builder3.AddContent(14, "\n            ");
 					builder3.OpenElement(15, "span");
@@ -64,7 +64,7 @@ namespace BlazorPlayground.Pages
 					builder3.AddContent(30, "🖤");
 					builder3.CloseElement();
 					builder3.AddContent(31, "\n        ");
-				}), 32, (Microsoft.AspNetCore.Blazor.RenderFragment<Person>)((Person person) => (Microsoft.AspNetCore.Blazor.RenderFragment)delegate (Microsoft.AspNetCore.Blazor.RenderTree.RenderTreeBuilder builder3)
+				}), 32, (Microsoft.AspNetCore.Blazor.RenderFragment<Person>)((Person person) => delegate (Microsoft.AspNetCore.Blazor.RenderTree.RenderTreeBuilder builder3)
 				{
 					builder3.AddContent(33, "\n            ");
 					builder3.OpenElement(34, "span");
@@ -86,7 +86,7 @@ namespace BlazorPlayground.Pages
 					builder3.AddContent(49, "💚");
 					builder3.CloseElement();
 					builder3.AddContent(50, "\n        ");
-				}), 51, (Microsoft.AspNetCore.Blazor.RenderFragment<Person>)((Person person) => (Microsoft.AspNetCore.Blazor.RenderFragment)delegate (Microsoft.AspNetCore.Blazor.RenderTree.RenderTreeBuilder builder3)
+				}), 51, (Microsoft.AspNetCore.Blazor.RenderFragment<Person>)((Person person) => delegate (Microsoft.AspNetCore.Blazor.RenderTree.RenderTreeBuilder builder3)
 				{
 					builder3.AddContent(52, "\n            ");
 					builder3.OpenElement(53, "span");
@@ -108,7 +108,7 @@ namespace BlazorPlayground.Pages
 					builder3.AddContent(68, "🖤");
 					builder3.CloseElement();
 					builder3.AddContent(69, "\n        ");
-				}), 70, (Microsoft.AspNetCore.Blazor.RenderFragment<Person>)((Person person) => (Microsoft.AspNetCore.Blazor.RenderFragment)delegate (Microsoft.AspNetCore.Blazor.RenderTree.RenderTreeBuilder builder3)
+				}), 70, (Microsoft.AspNetCore.Blazor.RenderFragment<Person>)((Person person) => delegate (Microsoft.AspNetCore.Blazor.RenderTree.RenderTreeBuilder builder3)
 				{
 					builder3.AddContent(71, "\n            ");
 					builder3.OpenElement(72, "span");
